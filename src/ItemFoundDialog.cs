@@ -8,10 +8,10 @@ private UnityEngine.GameObject _target;
 public ItemFoundDialog (string uri):base(){
     m_container = new pumpkin.display.MovieClip(uri);
 }
-public override pumpkin.display.MovieClip getContainer(){
+public virtual pumpkin.display.MovieClip getContainer(){
     return m_container;
 }
-public override void init (GameManager _global, int num, UnityEngine.GameObject target){
+public virtual void init (GameManager _global, int num, UnityEngine.GameObject target){
     okMC = m_container.getChildByName<pumpkin.display.MovieClip>("okMC");
     cancelMC = m_container.getChildByName<pumpkin.display.MovieClip>("cancelMC");
     var headerTxt = m_container.getChildByName<pumpkin.text.TextField>("txt1");
@@ -36,13 +36,13 @@ public override void init (GameManager _global, int num, UnityEngine.GameObject 
     _target=target;
     wpIndex=num;
 }
-public override void setBTN(pumpkin.display.MovieClip btn){
+public virtual void setBTN(pumpkin.display.MovieClip btn){
     btn.buttonMode = true;
     btn.addEventListener(pumpkin.events.MouseEvent.CLICK, onPlayClick);
     btn.addEventListener(pumpkin.events.MouseEvent.MOUSE_ENTER, onButtonMouseEnter);
     btn.addEventListener(pumpkin.events.MouseEvent.MOUSE_LEAVE, onButtonMouseLeave);
 }
-public override void onButtonMouseEnter(pumpkin.events.CEvent e)
+public virtual void onButtonMouseEnter(pumpkin.events.CEvent e)
 {
     var mc = e.currentTarget as pumpkin.display.MovieClip;
     // Clearing running tweens first stops a half-finished shrink from fighting the grow when the
@@ -56,7 +56,7 @@ public override void onButtonMouseEnter(pumpkin.events.CEvent e)
         {"transition", "easeOutBack"}
       });
 }
-public override void onButtonMouseLeave(pumpkin.events.CEvent e)
+public virtual void onButtonMouseLeave(pumpkin.events.CEvent e)
 {
     var mc = e.currentTarget as pumpkin.display.MovieClip;
     // Same reason as on enter: the grow tween is stopped so the shrink back to scale 1 starts from
@@ -74,7 +74,7 @@ public override void onButtonMouseLeave(pumpkin.events.CEvent e)
 /// Both buttons resume play first, and the accept flag follows; a clip named anything other than
 /// "okMC" or "cancelMC" only resumes and reports no choice.
 /// </summary>
-public override void onPlayClick(pumpkin.events.CEvent e)
+public virtual void onPlayClick(pumpkin.events.CEvent e)
 {
     var mc = e.currentTarget as pumpkin.display.MovieClip;
     var gui = UnityEngine.GameObject.FindWithTag("GameUI");

@@ -27,7 +27,7 @@ public class bovverPause : EventDispatcher
 		m_container = (new MovieClip(uri));
 	}
 	
-	public override MovieClip getContainer()
+	public virtual MovieClip getContainer()
 	{
 		return m_container;
 	}
@@ -36,7 +36,7 @@ public class bovverPause : EventDispatcher
 	/// The child clips must exist under these exact names in the container, or the casts leave null
 	/// and later calls throw.
 	/// </summary>
-	public override void init(ICallable _callback, GameManager _globalParam, AudioSource _bgmAudio, AudioSource _effectAudio)
+	public virtual void init(ICallable _callback, GameManager _globalParam, AudioSource _bgmAudio, AudioSource _effectAudio)
 	{
 		Callback = _callback;
 		globalParam = _globalParam;
@@ -83,7 +83,7 @@ public class bovverPause : EventDispatcher
 	/// Adds hover scaling as well as the click handler; the sound toggles skip this and only get
 	/// the click.
 	/// </summary>
-	public override void setBTN(MovieClip btn)
+	public virtual void setBTN(MovieClip btn)
 	{
 		btn.buttonMode = true;
 		btn.addEventListener(MouseEvent.CLICK, onPlayClick);
@@ -91,7 +91,7 @@ public class bovverPause : EventDispatcher
 		btn.addEventListener(MouseEvent.MOUSE_LEAVE, onButtonMouseLeave);
 	}
 	
-	public override void onButtonMouseEnter(CEvent e)
+	public virtual void onButtonMouseEnter(CEvent e)
 	{
 		MovieClip mc = (e.currentTarget as MovieClip);
 		// Removing running tweens first keeps enter and leave tweens from fighting over the scale.
@@ -105,7 +105,7 @@ public class bovverPause : EventDispatcher
 		Tweener.addTween(scopeTargetMc, hash);
 	}
 	
-	public override void onButtonMouseLeave(CEvent e)
+	public virtual void onButtonMouseLeave(CEvent e)
 	{
 		MovieClip mc = (e.currentTarget as MovieClip);
 		Tweener.removeTweens(mc);
@@ -118,7 +118,7 @@ public class bovverPause : EventDispatcher
 		Tweener.addTween(scopeTargetMc, hash);
 	}
 	
-	public override void onPlayClick(CEvent e)
+	public virtual void onPlayClick(CEvent e)
 	{
 		// Ads are hidden before the name dispatch, so every click hides them, including the
 		// toggles.
@@ -214,7 +214,7 @@ public class bovverPause : EventDispatcher
 		}
 	}
 	
-	public override void showCredit()
+	public virtual void showCredit()
 	{
 		Debug.Log("SHOW CREDIT");
 		// Only one overlay is tracked; opening another before closing replaces the reference
@@ -270,7 +270,7 @@ public class bovverPause : EventDispatcher
 		setBTN(support);
 	}
 	
-	public override void setContents(string n)
+	public virtual void setContents(string n)
 	{
 		contentsOverlay = (new MovieClip(bovverStart.resourceRoot + "start_ui.swf:" + n));
 		m_container.addChild(contentsOverlay);
@@ -285,7 +285,7 @@ public class bovverPause : EventDispatcher
 		contents.addEventListener(MouseEvent.CLICK, ev => oncontentsBackClick((MouseEvent)ev));
 	}
 	
-	public override void oncontentsBackClick(MouseEvent e)
+	public virtual void oncontentsBackClick(MouseEvent e)
 	{
 		AdvertisementHandler.ShowAds();
 		// contentsOverlay must still be attached to the container here; a second close click on

@@ -24,12 +24,12 @@ public class bovverRadar : EventDispatcher
 		m_container = (new MovieClip(uri));
 	}
 	
-	public override MovieClip getContainer()
+	public virtual MovieClip getContainer()
 	{
 		return m_container;
 	}
 	
-	public override void init(GameObject mainCharacter, GameManager global, object _isCollect)
+	public virtual void init(GameObject mainCharacter, GameManager global, object _isCollect)
 	{
 		m_container.x = 67;
 		m_container.y = 160;
@@ -42,7 +42,7 @@ public class bovverRadar : EventDispatcher
 		DrawBlipsForTarget();
 	}
 	
-	public override void calBlip(GameObject go, MovieClip mc)
+	public virtual void calBlip(GameObject go, MovieClip mc)
 	{
 		Vector3 v1 = centerObject.position;
 		Vector3 v2 = go.transform.position;
@@ -66,11 +66,11 @@ public class bovverRadar : EventDispatcher
 		mc.y = posY;
 	}
 	
-	protected override void OnEnterFrame(CEvent e)
+	protected virtual void OnEnterFrame(CEvent e)
 	{
 	}
 	
-	public override void DrawBlipsForTarget()
+	public virtual void DrawBlipsForTarget()
 	{
 		// At least one TargetPoint must exist, since _update always reads gos[0].
 		gos = GameObject.FindGameObjectsWithTag("TargetPoint");
@@ -90,7 +90,7 @@ public class bovverRadar : EventDispatcher
 		}
 	}
 	
-	public override void _update(CEvent e)
+	public virtual void _update(CEvent e)
 	{
 		// mcArray index 0 is the target blip, and indices from 1 follow the order of col, which is
 		// why d starts at 1.
