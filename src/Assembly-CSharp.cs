@@ -386,9 +386,9 @@ public class bovverStart : UnityEngine.MonoBehaviour {
 		stage.stageWidth = UnityEngine.Screen.width;
 		stage.stageHeight = UnityEngine.Screen.height;
 		UnityEngine.Object.Instantiate(this.bgGroundTop);
-		UnityEngine.Object.Instantiate(this.fireLogo);
-		((UnityEngine.ParticleSystem)(this.fireLogo.GetComponent(typeof(UnityEngine.ParticleSystem)))).Stop();
-		this.fireLogo.renderer.enabled = false;
+		var fire = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.fireLogo));
+		((UnityEngine.ParticleSystem)(fire.GetComponent(typeof(UnityEngine.ParticleSystem)))).Stop();
+		fire.renderer.enabled = false;
 		UnityEngine.Object.Instantiate(this.bovverScreen);
 	}
 

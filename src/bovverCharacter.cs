@@ -398,6 +398,7 @@ public class bovverCharacter : MonoBehaviour
 		startAlphaTween.Add("alpha", 1);
 		startAlphaTween.Add("transition", "easeOutCubic");
 		pumpkin.tweener.Tweener.addTween(startMC, startAlphaTween);
+		infoUI.gotoAndStop(defaultID);
 		infoUI.x = 960f;
 		pumpkin.tweener.Tweener.removeTweens(infoUI);
 		Hash infoTween = new Hash();

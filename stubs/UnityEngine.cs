@@ -113,6 +113,7 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c)).ToArray(); }
 		public Component GetComponentInChildren(Type type)
 		{
 			var all = GetComponentsInChildren(type);
