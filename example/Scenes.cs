@@ -78,21 +78,20 @@ public static class Scenes
 		return go;
 	}
 
-	// The special attacks' effect: three emitters that start late and stop before it is removed.
+	// The special attacks' effect: three emitters that stop before it is removed, and one that
+	// starts late.
 	static GameObject Special(string name)
 	{
 		var go = Prefab(name);
 		var end = go.AddComponent<destoryParicle>();
 		var emitters = new ParticleEmitter[3];
-		for (int i = 0; i < 3; i++)
-		{
-			var spark = Child(go, "spark" + (i + 1));
-			emitters[i] = spark.AddComponent<ParticleEmitter>();
-			spark.AddComponent<delayStart>();
-		}
+		for (int i = 0; i < 3; i++) emitters[i] = Child(go, "spark" + (i + 1)).AddComponent<ParticleEmitter>();
 		end.em1 = emitters[0];
 		end.em2 = emitters[1];
 		end.em3 = emitters[2];
+		var surprise = Child(go, "surprise");
+		surprise.AddComponent<ParticleEmitter>();
+		surprise.AddComponent<delayStart>();
 		return go;
 	}
 
@@ -327,6 +326,7 @@ public static class Scenes
 				break;
 			case 5:
 				hud.timer = 90;
+				Obj("respawn3", "Respawn", 0, 0, -3);
 				Chaser();
 				Bomb(0, 6);
 				break;

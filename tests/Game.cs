@@ -56,6 +56,7 @@ public sealed class Game : IDisposable
 	/// <summary>Loads a stage and closes its mission intro, so play runs.</summary>
 	public void Play(int stage)
 	{
+		gm.sceneNum = stage;
 		Host.LoadScene("scn" + stage);
 		Do("wait 0.1", "click mssnMC/startMC", "wait 0.1");
 	}
