@@ -805,8 +805,12 @@ namespace UnityEngine
 				b.started = true;
 				Call(b, "Start");
 			}
-			if (Time.timeScale > 0) foreach (var b in Behaviours()) if (Runs(b)) Call(b, "FixedUpdate");
-			Triggers();
+			// The physics step, and with it the triggers, only runs while time moves.
+			if (Time.timeScale > 0)
+			{
+				foreach (var b in Behaviours()) if (Runs(b)) Call(b, "FixedUpdate");
+				Triggers();
+			}
 			foreach (var b in Behaviours()) if (Runs(b) && b.started) Call(b, "Update");
 			foreach (var go in ActiveObjects())
 				foreach (var c in go.components.ToArray()) c.Tick(Time.deltaTime);
@@ -843,12 +847,22 @@ namespace UnityEngine
 					if (m.Name == name && m.GetParameters().Length == args) return m;
 			return null;
 		}
+		// As Unity: an error in one script's callback is logged and the frame goes on.
 		static void Call(MonoBehaviour b, string method)
 		{
 			var m = FindMethod(b.GetType(), method, 0);
 			if (m == null) return;
-			var result = m.Invoke(b, null);
-			if (result is IEnumerator) b.StartCoroutine((IEnumerator)result);
+			try
+			{
+				var result = m.Invoke(b, null);
+				if (result is IEnumerator) b.StartCoroutine((IEnumerator)result);
+			}
+			catch (Exception e) { LogException(e); }
+		}
+		static void LogException(Exception e)
+		{
+			e = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+			Debug.Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
 		internal static void Awake(Component c)
@@ -926,7 +940,8 @@ namespace UnityEngine
 				if (co.lastFrame == frame || Time.time < co.resumeAt) continue;
 				var inner = co.routine.Current as Coroutine;
 				if (inner != null && !inner.done) continue;
-				Step(co);
+				try { Step(co); }
+				catch (Exception e) { co.done = true; coroutines.Remove(co); LogException(e); }
 			}
 		}
 

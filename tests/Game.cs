@@ -66,5 +66,6 @@ public sealed class Game : IDisposable
 		Host.Reset();
 		Console.SetOut(console);
 		if (File.Exists(prefs)) File.Delete(prefs);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 }
