@@ -396,4 +396,75 @@ public class StageTests
 			Assert.Equal("bovver_selectStage", Host.loadedScene);
 		}
 	}
+
+	[Fact]
+	public void Zombie_WandersAndIdlesAwayFromThePlayer_AndHitsTheGuestItChases()
+	{
+		using (var g = new Game())
+		{
+			g.Play(1);
+			var zombie = g.Obj("zombie1");
+			var seen = Enumerable.Range(0, 40).Select(i =>
+			{
+				g.Do("wait 0.5");
+				return zombie.animation.IsPlaying("Zomb_Walk") ? "walk" : zombie.animation.IsPlaying("Zomb_Idle1") ? "idle" : "";
+			}).ToArray();
+			Assert.Contains("walk", seen);
+			Assert.Contains("idle", seen);
+			Assert.NotEqual(5, zombie.transform.position.x, 2);
+
+			g.Play(3);
+			var guest = g.Get<peopleAI>("guest1");
+			Put(guest.gameObject, 4, 4);
+			var chaser = g.Obj("zombie3");
+			Put(chaser, 4, 5);
+			chaser.transform.rotation = Quaternion.Euler(0, 180, 0);
+			g.Do("wait 1");
+			Assert.Equal(1, guest.health);
+		}
+	}
+
+	[Fact]
+	public void Pool_HidesAndResetsADeadZombie_AndTheSpawnerStopsAfterItsTotal()
+	{
+		using (var g = new Game())
+		{
+			g.Play(2);
+			var spawner = g.Get<scene_spawn>("spawner");
+			spawner.totalZombie = 2;
+			g.Do("wait 0.7");
+			var pooled = g.Obj("pooled1");
+			pooled.GetComponent<chara_status>().ApplyDamage(100);
+			g.Do("wait 3.1");
+			Assert.False(pooled.active);
+			Assert.False(pooled.renderer.enabled);
+			Assert.Equal(10, pooled.GetComponent<chara_status>().health);
+			Assert.False(pooled.GetComponent<EnemyAI>().dead);
+			Assert.Equal(1, g.gm.ZombieScore);
+			g.Do("wait 2");
+			Assert.Null(g.Obj("spawner"));
+			Assert.Equal(3, spawner.currentZombie);
+		}
+	}
+
+	[Fact]
+	public void Bomb_ARandomOneMayCancelItself()
+	{
+		using (var g = new Game())
+		{
+			var outcomes = Enumerable.Range(1, 12).Select(seed =>
+			{
+				g.Play(5);
+				g.Get<bombTrigger>("bomb").randomFlg = true;
+				UnityEngine.Random.seed = seed;
+				Put(g.Player, 0, 5.5f);
+				g.Do("wait 0.7");
+				bool cancelled = g.Obj("bomb") == null;
+				Assert.Equal(cancelled, g.Obj("bombModel(Clone)") == null);
+				return cancelled;
+			}).ToArray();
+			Assert.Contains(true, outcomes);
+			Assert.Contains(false, outcomes);
+		}
+	}
 }
