@@ -32,14 +32,10 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		public static Object Instantiate(Object original) { return Host.Clone(original); }
+		public static Object Instantiate(Object original) { return Host.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			var clone = Host.Clone(original);
-			var t = clone is GameObject ? ((GameObject)clone).transform : ((Component)clone).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return clone;
+			return Host.Clone(original, position, rotation);
 		}
 		public static void Destroy(Object obj) { Host.DestroyLater(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Host.DestroyLater(obj, t); }
@@ -60,7 +56,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		public string tag = "Untagged";
-		bool _active = true;
+		internal bool _active = true;
 		internal bool isPrefab, keep;
 		internal List<Component> components = new List<Component>();
 		public Transform transform;
@@ -960,12 +956,14 @@ namespace UnityEngine
 			if (go.transform.parent != null && !go.transform.parent.gameObject.destroyed) go.transform.parent.children.Remove(go.transform);
 		}
 
-		internal static Object Clone(Object original)
+		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			var source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>();
 			var root = CloneTree(source, null, map);
 			root.name = source.name + "(Clone)";
+			if (position.HasValue) root.transform.position = position.Value;
+			if (rotation.HasValue) root.transform.rotation = rotation.Value;
 			foreach (var pair in map.ToArray())
 			{
 				var from = pair.Key as Component;
@@ -996,7 +994,7 @@ namespace UnityEngine
 			}
 			foreach (var child in source.transform.children.ToArray()) CloneTree(child.gameObject, go.transform, map);
 			// Set without waking: the copy wakes once its fields are in.
-			typeof(GameObject).GetField("_active", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(go, source.active);
+			go._active = source.active;
 			return go;
 		}
 		// As Unity: public fields are copied, non-serialized ones keep their initial values.
@@ -1006,7 +1004,7 @@ namespace UnityEngine
 			{
 				if (t == typeof(MonoBehaviour)) continue;
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-					if (!f.IsNotSerialized) f.SetValue(to, Remap(f.GetValue(from), map));
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(to, Remap(f.GetValue(from), map));
 			}
 		}
 		static object Remap(object value, Dictionary<object, object> map)

@@ -99,7 +99,7 @@ public class StageTests
 			Assert.Equal(6, status.health);
 			g.Do("wait 0.7");
 			Assert.False(zombie.GetComponent<EnemyAI>().attacked);
-			Assert.True(Host.Objects.Any(o => o.name == "smallBlood(Clone)"));
+			Assert.Contains(Host.Objects, o => o.name == "smallBlood(Clone)");
 			status.ApplyDamage(10);
 			g.Do("wait 0.7");
 			Assert.True(zombie.GetComponent<EnemyAI>().dead);
@@ -108,6 +108,7 @@ public class StageTests
 			Assert.Equal(1, g.gm.ZombieScore);
 			Assert.Equal("1 Killed", g.Text("gameMC/txt"));
 			Assert.Null(g.Obj("zombie1"));
+			Assert.DoesNotContain(Host.Objects, o => o.name == "smallBlood(Clone)");
 		}
 	}
 
