@@ -142,6 +142,10 @@ public class MenuTests
 			Assert.Equal(1, g.Clip("charaMC").currentFrame);
 			Assert.Equal(1, g.Clip("eqMC/iconMC").currentFrame);
 
+			g.Do("over a1MC/skMC", "wait 0.4");
+			Assert.Equal(1.3f, g.UI("a1MC").scaleX, 2);
+			g.Do("out a1MC/skMC", "wait 0.3");
+			Assert.Equal(1, g.UI("a1MC").scaleX, 2);
 			g.Do("click c1MC", "wait 0.2", "click a2MC/skMC");
 			Assert.Equal("bovver_selectStage", Host.loadedScene);
 			g.Do("wait 0.4");
