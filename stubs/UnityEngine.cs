@@ -712,12 +712,6 @@ namespace UnityEngine
 			string s;
 			return values.TryGetValue(key, out s) ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
 		}
-		public static void SetFloat(string key, float value) { values[key] = value.ToString("R", CultureInfo.InvariantCulture); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string s;
-			return values.TryGetValue(key, out s) ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-		}
 		public static void Save()
 		{
 			if (path == null) return;
