@@ -290,7 +290,7 @@ public static class Scenes
 		start.joy = joystick;
 		start.btn = button;
 
-		Zombie("zombie1", 5, 5);
+		var zombie = Zombie("zombie1", 5, 5);
 		Zombie("zombie2", -6, 4);
 		Obj("respawn1", "Respawn", 8, 0, 8);
 		Obj("respawn2", "Respawn", -8, 0, -8);
@@ -309,7 +309,7 @@ public static class Scenes
 				hud.timer = 90;
 				hud.radarFLG = true;
 				hud.isCollect = true;
-				Spawner();
+				Spawner(zombie.gameObject);
 				break;
 			case 3:
 				hud.timerFLG = false;
@@ -328,7 +328,7 @@ public static class Scenes
 				hud.timer = 90;
 				Obj("respawn3", "Respawn", 0, 0, -3);
 				Chaser();
-				Bomb(0, 6);
+				Bomb(hud, 0, 6);
 				break;
 			case 6:
 				hud.timer = 150;
@@ -364,13 +364,13 @@ public static class Scenes
 				hud.radarFLG = true;
 				hud.isCollect = true;
 				Boss(0, -8);
-				Bomb(4, 4);
+				Bomb(hud, 4, 4);
 				break;
 		}
 	}
 
 	// Stage 2: a pool of hidden zombies that appear at the Respawn point nearest the player.
-	static void Spawner()
+	static void Spawner(GameObject placed)
 	{
 		var spawn = Obj("spawner").AddComponent<scene_spawn>();
 		spawn.gameOBJ = new GameObject[3];
@@ -380,13 +380,11 @@ public static class Scenes
 		spawn.wall = new[] { wall };
 		spawn.door = Obj("door", "Untagged", 4, 0, -12);
 		spawn.door.AddComponent<Collider>();
-		spawn.currentOBJ = new[] { FindBuilt("zombie1") };
+		spawn.currentOBJ = new[] { placed };
 		spawn.miniNum = 1;
 		spawn.maxNum = 3;
 		spawn.totalZombie = 5;
 	}
-
-	static GameObject FindBuilt(string name) { return built.Find(go => go.name == name); }
 
 	// Stage 5: chasers that appear behind the player and are retired when they fall far behind.
 	static void Chaser()
@@ -396,7 +394,7 @@ public static class Scenes
 		chase.maxNum = 2;
 	}
 
-	static void Bomb(float x, float z)
+	static void Bomb(bovverGameUI hud, float x, float z)
 	{
 		var go = Obj("bomb", "Untagged", x, 0, z);
 		var trigger = go.AddComponent<Collider>();
@@ -404,7 +402,7 @@ public static class Scenes
 		trigger.radius = 1;
 		go.AddComponent<AudioSource>();
 		var bomb = go.AddComponent<bombTrigger>();
-		bomb.gameUI = FindBuilt("GameUI").GetComponent<bovverGameUI>();
+		bomb.gameUI = hud;
 		bomb.effectObject = Effect("explosion");
 		bomb.bombObject = Model("bombModel");
 		bomb.fireObject = Effect("fire");

@@ -25,16 +25,20 @@ public class bovverComplete : EventDispatcher {
 		_global = global;
 		m_container.getChildByName<TextField>("txt1").text = kills;
 		m_container.getChildByName<TextField>("txt2").text = time;
-		MovieClip nextMC = m_container.getChildByName<MovieClip>("nextMC");
 		MovieClip selectMC = m_container.getChildByName<MovieClip>("selectMC");
-		nextMC.getChildByName<TextField>("txt").text = "NEXT";
 		selectMC.getChildByName<TextField>("txt").text = "STAGE SELECT";
+		setBTN(selectMC);
+		setPlayButton();
+	}
+	/// <summary>The button that plays on: the next stage here.</summary>
+	protected virtual void setPlayButton(){
+		MovieClip nextMC = m_container.getChildByName<MovieClip>("nextMC");
+		nextMC.getChildByName<TextField>("txt").text = "NEXT";
 		// Stage 9 is the last one, so it has no next stage.
-		if (global.sceneNum < 9)
+		if (_global.sceneNum < 9)
 			setBTN(nextMC);
 		else
 			nextMC.visible = false;
-		setBTN(selectMC);
 	}
 	public virtual void setBTN(MovieClip btn){
 		btn.buttonMode = true;

@@ -12,16 +12,10 @@ using UnityEngine;
 public class bovverFail : bovverComplete {
 	public bovverFail(string uri):base(uri){
 	}
-	public override void init(string kills, string time, GameManager global){
-		_global = global;
-		m_container.getChildByName<TextField>("txt1").text = kills;
-		m_container.getChildByName<TextField>("txt2").text = time;
+	protected override void setPlayButton(){
 		MovieClip retryMC = m_container.getChildByName<MovieClip>("retryMC");
-		MovieClip selectMC = m_container.getChildByName<MovieClip>("selectMC");
 		retryMC.getChildByName<TextField>("txt").text = "RETRY";
-		selectMC.getChildByName<TextField>("txt").text = "STAGE SELECT";
 		setBTN(retryMC);
-		setBTN(selectMC);
 	}
 	public override void onPlayClick(CEvent e){
 		var mc = e.currentTarget as MovieClip;
