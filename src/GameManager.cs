@@ -147,6 +147,9 @@ public class GameManager : MonoBehaviour {
 		}
 		PlayerPrefs.SetInt("currentSerial", currentWeapon.serialID);
 		PlayerPrefs.SetInt("serialCount", serialCount);
+		// The pause saves only through here, so the sound toggles are kept with the items.
+		PlayerPrefs.SetInt("effectFLG", effectFLG);
+		PlayerPrefs.SetInt("BGMFLG", BGMFLG);
 		PlayerPrefs.Save();
 	}
 

@@ -351,6 +351,8 @@ public class bovverItem : EventDispatcher {
 			
 			_mc.stop();
 			_mc.visible = false;
+			// Listeners left from an earlier arrangement are taken away first.
+			setBTN(_itemMC, false);
 			if(_global.currentItem[i].serialID != -100){
 				_itemMC.userData = _global.currentItem[i].serialID;
 				

@@ -102,6 +102,7 @@ public class bovverScreen : MonoBehaviour
 	public virtual  void startParticle()
 	{
 		this.particleFire.renderer.enabled = true;
+		((ParticleSystem)this.particleFire.GetComponent(typeof(ParticleSystem))).Play();
 	}
 	public virtual  void setBTN(MovieClip btn , bool flg)
 	{

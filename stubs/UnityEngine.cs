@@ -341,7 +341,7 @@ namespace UnityEngine
 			else queued.Enqueue(name);
 		}
 		public void Stop() { playing = null; queued.Clear(); }
-		public bool IsPlaying(string name) { return playing == name; }
+		public bool IsPlaying(string name) { return playing != null && playing == name; }
 
 		internal override void Tick(float deltaTime)
 		{
@@ -410,6 +410,7 @@ namespace UnityEngine
 	{
 		[NonSerialized] public bool isPlaying = true;
 		public void Stop() { isPlaying = false; }
+		public void Play() { isPlaying = true; }
 	}
 
 	public class Texture2D : Object { }

@@ -13,11 +13,13 @@ public class MenuTests
 			g.Do("wait 1");
 			var fire = GameObject.FindWithTag("particle");
 			Assert.False(fire.renderer.enabled);
+			Assert.False(fire.GetComponent<ParticleSystem>().isPlaying);
 			Assert.Equal(0, g.UI("top_ui/logoMC").alpha);
 			Assert.NotNull(GameObject.FindWithTag("background").GetComponent<setposition>());
 			Assert.True(GameObject.FindWithTag("background").transform.localScale.x > 1);
 			g.Do("wait 1", "click btnHelp");
 			Assert.True(fire.renderer.enabled);
+			Assert.True(fire.GetComponent<ParticleSystem>().isPlaying);
 			Assert.Null(g.UI("help_ui"));
 			g.Do("wait 2", "click btnHelp");
 			Assert.Equal(1, g.UI("btnPlay").scaleX);
@@ -194,6 +196,7 @@ public class MenuTests
 		{
 			g.gm.addItem(3);
 			g.gm.addItem(5);
+			g.gm.addItem(2);
 			g.Play(1);
 			g.Do("click gameMC/itemMC");
 			Assert.Equal(0, Time.timeScale);
@@ -204,17 +207,20 @@ public class MenuTests
 			Assert.Equal(1, g.UI("fontMC/bar1MC").scaleX);
 
 			g.Do("click itemMC/deleteMC", "click confirmMC/cancelMC");
-			Assert.Equal(3, g.gm.currentItem.Count(i => i.serialID != -100));
+			Assert.Equal(4, g.gm.currentItem.Count(i => i.serialID != -100));
 			g.Do("click itemMC/deleteMC", "click confirmMC/okMC");
-			Assert.Equal(new[] { 1, 3, 0 }, g.gm.currentItem.Take(3).Select(i => i.id));
+			Assert.Equal(new[] { 1, 3, 2, 0 }, g.gm.currentItem.Take(4).Select(i => i.id));
 			Assert.Equal(1, g.gm.currentWeapon.id);
-			Assert.False(g.Part("item3MC/weaponMC").visible);
+			Assert.False(g.Part("item4MC/weaponMC").visible);
+			g.Do("click item4MC");
+			Assert.Equal(1, g.gm.currentWeapon.id);
+			Assert.False(g.Part("item4MC/selectMC").visible);
 
 			g.Do("click itemMC/deleteMC");
 			Assert.Equal("YOU CAN NOT DELETE THIS ITEM", g.Text("confirmMC/txt1"));
 			Assert.Null(g.UI("confirmMC/okMC"));
 			g.Do("click confirmMC/cancelMC", "click itemMC/doneMC");
-			Assert.Equal(2, g.gm.currentItem.Count(i => i.serialID != -100));
+			Assert.Equal(3, g.gm.currentItem.Count(i => i.serialID != -100));
 			Assert.Equal(1, Time.timeScale);
 			Assert.Null(g.UI("itemMC/doneMC"));
 		}
@@ -242,7 +248,9 @@ public class MenuTests
 			Assert.Equal(1, Time.timeScale);
 			Assert.True(g.Obj("Joystick").active);
 			Assert.Null(g.UI("pauseUI"));
-			Assert.Contains("currentSerial=0", System.IO.File.ReadAllText(g.prefs));
+			var saved = System.IO.File.ReadAllText(g.prefs);
+			Assert.Contains("currentSerial=0", saved);
+			Assert.Contains("effectFLG=0", saved);
 		}
 	}
 }

@@ -88,6 +88,8 @@ public class StageTests
 			zombie.transform.rotation = Quaternion.Euler(0, 180, 0);
 			g.Do("wait 2");
 			Assert.True(zombie.transform.position.z < 2.4f);
+			Put(zombie, g.Player.transform.position.x, g.Player.transform.position.z + 1);
+			zombie.animation.Stop();
 			g.Do("wait 6");
 			Assert.True(g.gm.health < 100);
 			Assert.Equal(0, (100 - g.gm.health) % 12);
