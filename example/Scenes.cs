@@ -316,8 +316,12 @@ public static class Scenes
 				hud.GuestCount = 2;
 				hud.miniGuest = 1;
 				var guest = Guest("guest1", 1, 2, 1, 8, 1, 14);
-				Guest("guest2", -1, 2, -1, 8, -1, 14);
-				Zombie("zombie3", 0, 11).peopleTarget = guest;
+				var guest2 = Guest("guest2", -1, 2, -1, 8, -1, 14);
+				// Each guest has a hunter on its way out, facing it.
+				var hunters = new[] { Zombie("zombie3", 1, 9), Zombie("zombie4", -1, 9) };
+				hunters[0].peopleTarget = guest;
+				hunters[1].peopleTarget = guest2;
+				foreach (var hunter in hunters) hunter.transform.rotation = Quaternion.Euler(0, 180, 0);
 				Obj("sceneControl").AddComponent<sceneControl>();
 				break;
 			case 4:
@@ -364,13 +368,15 @@ public static class Scenes
 				hud.radarFLG = true;
 				hud.isCollect = true;
 				Boss(0, -8);
-				Bomb(hud, 4, 4);
+				Spawner(zombie.gameObject).randomFlg = true;
+				Bomb(hud, 4, 4).randomFlg = true;
 				break;
 		}
 	}
 
-	// Stage 2: a pool of hidden zombies that appear at the Respawn point nearest the player.
-	static void Spawner(GameObject placed)
+	// Stages 2 and 9: a pool of hidden zombies that appear at the Respawn point nearest the player,
+	// or at a random one where randomFlg is set.
+	static scene_spawn Spawner(GameObject placed)
 	{
 		var spawn = Obj("spawner").AddComponent<scene_spawn>();
 		spawn.gameOBJ = new GameObject[3];
@@ -384,6 +390,7 @@ public static class Scenes
 		spawn.miniNum = 1;
 		spawn.maxNum = 3;
 		spawn.totalZombie = 5;
+		return spawn;
 	}
 
 	// Stage 5: chasers that appear behind the player and are retired when they fall far behind.
@@ -394,7 +401,7 @@ public static class Scenes
 		chase.maxNum = 2;
 	}
 
-	static void Bomb(bovverGameUI hud, float x, float z)
+	static bombTrigger Bomb(bovverGameUI hud, float x, float z)
 	{
 		var go = Obj("bomb", "Untagged", x, 0, z);
 		var trigger = go.AddComponent<Collider>();
@@ -408,6 +415,7 @@ public static class Scenes
 		bomb.fireObject = Effect("fire");
 		bomb.flyBy = Clip("flyBy");
 		bomb.explode = Clip("explode");
+		return bomb;
 	}
 
 	// A block that turns solid while the player stands in its trigger.

@@ -159,6 +159,7 @@ public class StageTests
 			Assert.Null(g.Obj("guest1"));
 			Assert.NotNull(g.UI("completeMC"));
 			Assert.Equal(4, g.gm.GameLevel);
+			Assert.False(g.Obj("guest2").active);
 
 			g.Play(3);
 			g.Obj("guest1").SendMessage("ApplyDamage");
@@ -457,10 +458,9 @@ public class StageTests
 		{
 			var outcomes = Enumerable.Range(1, 12).Select(seed =>
 			{
-				g.Play(5);
-				g.Get<bombTrigger>("bomb").randomFlg = true;
+				g.Play(9);
 				UnityEngine.Random.seed = seed;
-				Put(g.Player, 0, 5.5f);
+				Put(g.Player, 4, 3.5f);
 				g.Do("wait 0.7");
 				bool cancelled = g.Obj("bomb") == null;
 				Assert.Equal(cancelled, g.Obj("bombModel(Clone)") == null);
