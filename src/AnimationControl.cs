@@ -104,6 +104,8 @@ public class AnimationControl : MonoBehaviour {
 
     bool dieFLG=false;//check the event for character die
 
+    bool fightPressed=false;//a Fight press seen in Update, kept for the next physics step
+
     public virtual void Start()//Hero design
     {
         gameUI = GameObject.FindWithTag("GameUI");
@@ -112,8 +114,8 @@ public class AnimationControl : MonoBehaviour {
 
         // Attack and reaction clips are set apart from the global Loop mode so they play once and
         // stop.
-        animation["punch"].wrapMode = WrapMode.Default;
-        animation["punch1"].wrapMode = WrapMode.Default;
+        animation["punch"].wrapMode = WrapMode.Once;
+        animation["punch1"].wrapMode = WrapMode.Once;
 
         animation["weapon"].wrapMode = WrapMode.Once;//weapon
         animation["kick"].wrapMode=WrapMode.Once;
@@ -184,7 +186,8 @@ public class AnimationControl : MonoBehaviour {
         float h = Input.GetAxisRaw("Horizontal");
         // The Fight button is ignored while the weapon animation still plays, so holding or
         // mashing it can't restart a swing.
-        checkHit = Input.GetButtonDown("Fight")&&!animation.IsPlaying("weapon");
+        checkHit = fightPressed&&!animation.IsPlaying("weapon");
+        fightPressed = false;
 
         if (isMobile)//control by button in mobile device - android
         {
@@ -266,6 +269,12 @@ public class AnimationControl : MonoBehaviour {
         }
     }
 	
+    public virtual void Update()//a button-down lasts one rendered frame, which may have no physics step
+    {
+        if (Input.GetButtonDown("Fight"))
+            fightPressed = true;
+    }
+
 	public virtual void FixedUpdate()//assert movement
 
     {
@@ -286,7 +295,7 @@ public class AnimationControl : MonoBehaviour {
                 {
                     string animationName = "run";
                     // Weapon ids of 5 and above use the armed run animation.
-                    if (globalParam.currentWeapon.id >= 5)
+                    if (globalParam != null && globalParam.currentWeapon.id >= 5)
                         animationName = "run_weapon";
 
                     animation.CrossFade(animationName);
@@ -331,8 +340,9 @@ public class AnimationControl : MonoBehaviour {
             animation.CrossFade("weapon");
         }
 
-            globalParam.playSwooshSound();
-            if (globalParam.effectFLG == 1)
+            if (globalParam != null)
+                globalParam.playSwooshSound();
+            if (globalParam != null && globalParam.effectFLG == 1)
             {
                Debug.Log("SHOW VOICE");
                 // Random.Range with int arguments excludes the upper bound, so indices 0..9 are
@@ -355,7 +365,7 @@ public class AnimationControl : MonoBehaviour {
              enemy.SendMessage("ApplyDamage", HitPoints);//apply damge to the enemy
              gameUI.SendMessage("useWeapon");//use weapon
 
-             if (!enemy.dead&&globalParam.currentWeapon.id != 1)
+             if (!enemy.dead&&globalParam != null&&globalParam.currentWeapon.id != 1)
                  globalParam.playHitSound();//sound hitting enemy
              }
 
@@ -388,10 +398,9 @@ public class AnimationControl : MonoBehaviour {
             Vector3 diff = go.transform.position - position;
             float curDistance = diff.sqrMagnitude;
             chara_status status = (chara_status)go.GetComponent(typeof(chara_status));
-            // Compares squared distance against punchRadius * 2, not punchRadius squared; with
-            // radius 0.6 an enemy must be within about 1.1 units (sqrMagnitude below 1.2). Enemies
-            // with no health left are skipped.
-            if (curDistance < distance && diff.sqrMagnitude < punchRadius * 2&& status.health>0)
+            // Squared distances are compared, so an enemy must be within punchRadius units, the
+            // radius the gizmo draws. Enemies with no health left are skipped.
+            if (curDistance < distance && diff.sqrMagnitude < punchRadius * punchRadius&& status.health>0)
             {
                 closest = go;
                 distance = curDistance;
@@ -487,7 +496,7 @@ public class AnimationControl : MonoBehaviour {
             attackedFLG = true;
             busy = true;
             if (globalParam.effectFLG == 1)
-                audio.PlayOneShot(dieSound[UnityEngine.Random.Range(0, 4)]);
+                audio.PlayOneShot(dieSound[UnityEngine.Random.Range(0, 5)]);
             animation.Play("die");
             // Disabling the component stops FixedUpdate; the coroutine itself keeps running so
             // failMission still fires after the wait.
@@ -507,7 +516,7 @@ public class AnimationControl : MonoBehaviour {
         else if (str == "react")//sound while attack something
         {
             if (globalParam.effectFLG == 1)
-                audio.PlayOneShot(hurtSound[UnityEngine.Random.Range(0, 9)]);
+                audio.PlayOneShot(hurtSound[UnityEngine.Random.Range(0, 10)]);
             animation.CrossFade(str);
             float startTime = Time.time;
             // For 0.6 seconds the hero can neither move nor attack; the flags are set every frame

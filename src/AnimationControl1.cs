@@ -56,14 +56,16 @@ public class AnimationControl1 : MonoBehaviour
 	public bool inputFire = false;
 
 	public GameObject gameUI;
+	// A Fight press seen in Update, kept for the next physics step.
+	private bool fightPressed = false;
 	
 	public virtual void  Start ()
 	{
 		gameUI = GameObject.FindWithTag ("GameUI");
 		moveDirection = transform.TransformDirection(Vector3.forward);
 		animation.wrapMode = WrapMode.Loop;
-		animation["punch"].wrapMode = WrapMode.Default;
-		animation["punch1"].wrapMode = WrapMode.Default;
+		animation["punch"].wrapMode = WrapMode.Once;
+		animation["punch1"].wrapMode = WrapMode.Once;
 		animation["weapon"].wrapMode = WrapMode.Once;
 		animation["kick"].wrapMode = WrapMode.Once;
 		animation["react"].wrapMode = WrapMode.Once;
@@ -123,7 +125,8 @@ public class AnimationControl1 : MonoBehaviour
 		
 		// A press is ignored while the "weapon" clip still plays, so holding or mashing the button
 		// cannot restart the swing mid-animation.
-		checkHit = Input.GetButtonDown("Fight") && !animation.IsPlaying("weapon");
+		checkHit = fightPressed && !animation.IsPlaying("weapon");
+		fightPressed = false;
 
 		if (isMobile)
 		{
@@ -184,6 +187,12 @@ public class AnimationControl1 : MonoBehaviour
 		}
 	}
 	
+	// A button-down lasts one rendered frame, which may have no physics step.
+	public virtual void Update ()
+	{
+		if (Input.GetButtonDown("Fight")) fightPressed = true;
+	}
+	
 	public virtual void FixedUpdate ()
 	{
 		UpdateSmoothedMovementDirection();
@@ -201,7 +210,7 @@ public class AnimationControl1 : MonoBehaviour
 		    	if(_characterState == CharacterState.Running) {
 					var _weapon = "run";
 					// Weapon ids from 5 upward use the run clip that holds the weapon.
-					if (globalParam.currentWeapon.id >= 5) _weapon = "run_weapon";
+					if (globalParam != null && globalParam.currentWeapon.id >= 5) _weapon = "run_weapon";
 			        	animation.CrossFade(_weapon);
 						// Clip speed follows actual ground speed, capped at runMaxAnimationSpeed.
 						animation[_weapon].speed = Mathf.Clamp(controller.velocity.magnitude, 0.0f, runMaxAnimationSpeed);
@@ -245,10 +254,9 @@ public class AnimationControl1 : MonoBehaviour
 				continue;
 			
 			Vector3 distance = transform.position - enemy.transform.position;
-			// The squared distance is compared with twice the radius rather than its square, so
-			// the reach grows as a square root: a punchRadius of 2 hits within about 2 units, a
-			// radius of 8 within 4.
-			if (distance.sqrMagnitude < punchRadius * 2) {
+			// Squared distances are compared, so the reach is punchRadius units, the radius the
+			// gizmo draws.
+			if (distance.sqrMagnitude < punchRadius * punchRadius) {
 				if (CheckAngle(enemy.transform.position, Wangle) == true ) {
 					enemy.SendMessage("ApplyDamage",HitPoints);
 				}
@@ -327,12 +335,12 @@ public class AnimationControl1 : MonoBehaviour
 	public virtual System.Collections.IEnumerator setAction (string str)
 	{
 		if (str == "die"){
-	   		// Random.Range with integers excludes the upper bound, so the last die clip is never
-	   		// chosen.
-	   		audio.PlayOneShot( dieSound[Random.Range(0,4)] );
+	   		// Random.Range with integers excludes the upper bound, so 5 lets all five die clips
+	   		// be chosen.
+	   		audio.PlayOneShot( dieSound[Random.Range(0,5)] );
 	   	} else if (str == "react") {
-	   		// The upper bound 9 is exclusive, so the tenth hurt clip is never played.
-	   		audio.PlayOneShot (hurtSound[Random.Range(0,9)] );
+	   		// The upper bound 10 is exclusive, so each of the ten hurt clips can play.
+	   		audio.PlayOneShot (hurtSound[Random.Range(0,10)] );
 	    	animation.CrossFade (str);
     		var startTime = Time.time;
   	while (Time.time < startTime + 0.6f) {

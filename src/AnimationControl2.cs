@@ -53,6 +53,8 @@ public class AnimationControl2 : MonoBehaviour {
 	
 	
 	bool dieFLG = false;
+	// A Fight press seen in Update, kept for the next physics step.
+	bool fightPressed = false;
 	
 	
 	public void Start(){
@@ -61,8 +63,8 @@ public class AnimationControl2 : MonoBehaviour {
         // Every clip loops by default. The attack, hurt and death clips are overridden below so
         // they play once.
         animation.wrapMode = WrapMode.Loop;
-        animation["punch"].wrapMode = WrapMode.Default;
-		animation["punch1"].wrapMode = WrapMode.Default;
+        animation["punch"].wrapMode = WrapMode.Once;
+		animation["punch1"].wrapMode = WrapMode.Once;
 		animation["weapon"].wrapMode = WrapMode.Once;
 		animation["kick"].wrapMode = WrapMode.Once;
 		animation["die"].wrapMode = WrapMode.Once;
@@ -123,7 +125,8 @@ public class AnimationControl2 : MonoBehaviour {
         float v = Input.GetAxisRaw("Vertical");
         float h = Input.GetAxisRaw("Horizontal");
 		
-		checkHit = (Input.GetButtonDown("Fight") && !animation.IsPlaying("weapon"));
+		checkHit = (fightPressed && !animation.IsPlaying("weapon"));
+		fightPressed = false;
 		if(isMobile){
 			checkHit=inputFire;
 			if(!checkHit){
@@ -184,6 +187,11 @@ public class AnimationControl2 : MonoBehaviour {
 		}
     }
     
+    // A button-down lasts one rendered frame, which may have no physics step.
+    public void Update() {
+		if(Input.GetButtonDown("Fight")) fightPressed = true;
+    }
+    
     public void FixedUpdate() {
         UpdateSmoothedMovementDirection();
        	
@@ -201,7 +209,7 @@ public class AnimationControl2 : MonoBehaviour {
 	            //走りモーション
 				if(_characterState == CharacterState.Running) {
 					string weapon = "run";
-					if(globalParam.currentWeapon.id >= 5) weapon = "run_weapon";
+					if(globalParam != null && globalParam.currentWeapon.id >= 5) weapon = "run_weapon";
 					animation.CrossFade(weapon);
 	                animation[weapon].speed = Mathf.Clamp(controller.velocity.magnitude, 0.0f, runMaxAnimationSpeed);
 	            } 
@@ -235,9 +243,9 @@ public class AnimationControl2 : MonoBehaviour {
 			animation.CrossFade("weapon");
 		}
 		
-		globalParam.playSwooshSound();
+		if(globalParam != null) globalParam.playSwooshSound();
 		
-		if(globalParam.effectFLG == 1) audio.PlayOneShot(attackSound[Random.Range(0, 10)]);
+		if(globalParam != null && globalParam.effectFLG == 1) audio.PlayOneShot(attackSound[Random.Range(0, 10)]);
 		
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("zombie");
 		int cnt = 0;
@@ -245,20 +253,19 @@ public class AnimationControl2 : MonoBehaviour {
 			chara_status enemy = (chara_status)object_enemy.GetComponent(typeof(chara_status));
 			if(enemy != null){
 				Vector3 distance = transform.position - enemy.transform.position;
-				// Squared distance is compared with twice the radius, not radius squared; a radius
-				// of 2 hits enemies within 2 units, a radius of 4.5 within 3. Only enemies inside
-				// a 45-degree half-angle also take damage.
-				if(distance.sqrMagnitude < punchRadius * 2 && CheckAngle( enemy.transform.position, Wangle )){
+				// Squared distances are compared, so enemies within punchRadius units, the radius
+				// the gizmo draws, and inside a 45-degree half-angle take damage.
+				if(distance.sqrMagnitude < punchRadius * punchRadius && CheckAngle( enemy.transform.position, Wangle )){
 					enemy.SendMessage("ApplyDamage", HitPoints);
 					gameUI.SendMessage("useWeapon");
 					if(cnt == 0){
-						if(!enemy.dead && globalParam.currentWeapon.id!=1) globalParam.playHitSound();
-						cnt++;
+						if(!enemy.dead && globalParam != null && globalParam.currentWeapon.id!=1) globalParam.playHitSound();
 					}
+					cnt++;
 				}
-				// The cap is checked after each hit, but cnt never rises past 1, so with numEnemy
-				// of 1 or more the loop does not stop early.
-				if(cnt > numEnemy) break;
+				// The hit sound plays for the first enemy only, and the loop stops once numEnemy
+				// enemies have been hit.
+				if(cnt >= numEnemy) break;
 			}
 		}
 		
@@ -337,7 +344,7 @@ public class AnimationControl2 : MonoBehaviour {
 			dieFLG = true;
 			attackedFLG = true;
 			busy = true;
-			if(globalParam.effectFLG == 1) audio.PlayOneShot(dieSound[Random.Range(0, 4)]);
+			if(globalParam.effectFLG == 1) audio.PlayOneShot(dieSound[Random.Range(0, 5)]);
 			animation.Play("die");
 			// Disabling the component stops FixedUpdate, but this coroutine keeps running to send
 			// failMission after 2 seconds.
@@ -357,7 +364,7 @@ public class AnimationControl2 : MonoBehaviour {
 			gameUI.SendMessage ("failMission");
 			
 		}else if(str == "react"){
-            if(globalParam.effectFLG == 1) audio.PlayOneShot(hurtSound[Random.Range(0, 9)]);
+            if(globalParam.effectFLG == 1) audio.PlayOneShot(hurtSound[Random.Range(0, 10)]);
 			animation.CrossFade(str);
 			//一瞬だけ動きを止める
 			float startTime = Time.time;

@@ -85,7 +85,7 @@ public class BossAI : MonoBehaviour
 			dead = true;
 			
 			if (globalParam.effectFLG == 1)
-			audio.PlayOneShot(dieSound[Random.Range(0,4)]);
+			audio.PlayOneShot(dieSound[Random.Range(0,5)]);
 			animation.Play("fallToFace");	
 			
 			GameObject blood;
@@ -105,7 +105,7 @@ public class BossAI : MonoBehaviour
 			// animation.
 			var num = Random.Range(1,4);
 			if (globalParam.effectFLG == 1)
-			audio.PlayOneShot(hurtSound[Random.Range(0,4)]);
+			audio.PlayOneShot(hurtSound[Random.Range(0,5)]);
 			if(num >= 3)
 			{
 				animation.CrossFade("fallBack");
@@ -286,7 +286,7 @@ public class BossAI : MonoBehaviour
 				{
 					animation.CrossFade("attack1");
 					if (globalParam.effectFLG == 1)
-					audio.PlayOneShot(attackSound[Random.Range(0,4)]);
+					audio.PlayOneShot(attackSound[Random.Range(0,5)]);
 
 					gameUI.SendMessage("ApplyDamage", damage);
 					lastAttackTime = Time.time;

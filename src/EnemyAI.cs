@@ -124,7 +124,7 @@ public class EnemyAI : MonoBehaviour{
 		// again.
 		if(System.Convert.ToBoolean(flg)){
 			dead = true;//追加　2014.4.3
-			if(globalParam.effectFLG == 1) audio.PlayOneShot(dieSound[Random.Range(0,4)]);
+			if(globalParam.effectFLG == 1) audio.PlayOneShot(dieSound[Random.Range(0,5)]);
 			
 		//death animation ////とりあえず、ぶっ倒れる仕様にする 2014.3.31//
 			animation.Play ("Zomb_Die1");
@@ -145,7 +145,7 @@ public class EnemyAI : MonoBehaviour{
 		}else{
 			//Play hurt animation
 			int rand = Random.Range(1,4);
-			if(globalParam.effectFLG == 1) audio.PlayOneShot(hurtSound[Random.Range(0,4)]);
+			if(globalParam.effectFLG == 1) audio.PlayOneShot(hurtSound[Random.Range(0,5)]);
 			// rand is 1 to 3, so roughly one hit in three knocks the zombie down and has it get
 			// back up.
 			if( rand >=3){
@@ -347,7 +347,7 @@ public class EnemyAI : MonoBehaviour{
 					animation.Play(attackWay);
 					animation[attackWay].speed =1.0f;
 					//Sound play
-					if(globalParam.effectFLG == 1)audio.PlayOneShot(attackSound[Random.Range(0,4)]);
+					if(globalParam.effectFLG == 1)audio.PlayOneShot(attackSound[Random.Range(0,5)]);
 				
 				//find a player to hit////losing target
 					if( peopleTarget != null){

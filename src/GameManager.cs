@@ -45,24 +45,25 @@ public class GameManager : MonoBehaviour {
 		"Stay alive through the last night",
 	};
 
-	// Title, strength, reach and uses of weapon ids 1 to 16. Id 1, the bare hand, never wears out.
+	// Title, strength, reach (units from the hero) and uses of weapon ids 1 to 16. Id 1, the bare
+	// hand, never wears out.
 	static private object[,] weaponTable = new object[16, 4] {
-		{ "BARE HANDS", 1.0f, 0.625f, 1 },
-		{ "KNIFE", 2.0f, 0.625f, 30 },
-		{ "BAT", 3.0f, 0.75f, 25 },
-		{ "BUTCHER KNIFE", 3.0f, 0.625f, 30 },
-		{ "AXE", 4.0f, 0.75f, 25 },
-		{ "MACHETE", 5.0f, 0.75f, 30 },
-		{ "PIPE", 4.0f, 0.875f, 40 },
-		{ "CROWBAR", 5.0f, 0.875f, 35 },
-		{ "HAMMER", 6.0f, 0.75f, 30 },
-		{ "GOLF CLUB", 5.0f, 0.875f, 30 },
-		{ "SHOVEL", 6.0f, 0.875f, 35 },
-		{ "FIRE AXE", 7.0f, 0.875f, 30 },
-		{ "SLEDGEHAMMER", 8.0f, 0.875f, 25 },
-		{ "KATANA", 8.0f, 1.0f, 40 },
-		{ "SPIKED BAT", 9.0f, 0.875f, 35 },
-		{ "CHAINSAW", 10.0f, 1.0f, 50 },
+		{ "BARE HANDS", 1.0f, 1.1f, 1 },
+		{ "KNIFE", 2.0f, 1.1f, 30 },
+		{ "BAT", 3.0f, 1.2f, 25 },
+		{ "BUTCHER KNIFE", 3.0f, 1.1f, 30 },
+		{ "AXE", 4.0f, 1.2f, 25 },
+		{ "MACHETE", 5.0f, 1.2f, 30 },
+		{ "PIPE", 4.0f, 1.3f, 40 },
+		{ "CROWBAR", 5.0f, 1.3f, 35 },
+		{ "HAMMER", 6.0f, 1.2f, 30 },
+		{ "GOLF CLUB", 5.0f, 1.3f, 30 },
+		{ "SHOVEL", 6.0f, 1.3f, 35 },
+		{ "FIRE AXE", 7.0f, 1.3f, 30 },
+		{ "SLEDGEHAMMER", 8.0f, 1.3f, 25 },
+		{ "KATANA", 8.0f, 1.4f, 40 },
+		{ "SPIKED BAT", 9.0f, 1.3f, 35 },
+		{ "CHAINSAW", 10.0f, 1.4f, 50 },
 	};
 
 	// Run speed, hit bonus and enemies hit at once, per character type.

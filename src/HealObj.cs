@@ -23,11 +23,11 @@ public class HealObj : MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider collider) {
 		AnimationControl controller = collider.GetComponent<AnimationControl>();	//animation ある確認
-		if(controller == null) return;
+		// endFLG stops a second heal while the object fades out.
+		if(controller == null || endFLG) return;
 		// Healing goes through the GameUI object, which must be tagged "GameUI".
 		GameObject obj = GameObject.FindWithTag("GameUI") as GameObject;
 		obj.SendMessage("healPlayer",point);
-		// There is no endFLG check, so every entry heals again until the object is destroyed.
 		setResult();		
 	}
 	public void Update () {

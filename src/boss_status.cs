@@ -33,6 +33,8 @@ public class boss_status : MonoBehaviour {
 	/// <param name="num">受けるダメージ</param>
 	public virtual void ApplyDamage(float num){
 		
+		// A boss already at 0 is dying; later hits start no second Die.
+		if(health <= 0) return;
 		health -= num;
 		
 		//health <=0なら ゾンビは死んでいますよ

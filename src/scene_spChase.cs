@@ -53,6 +53,8 @@ public class scene_spChase : MonoBehaviour
 			int num = 0;
 			for (int i = 0; i < gameOBJ.Length; i++)
 			{
+				// A placed zombie that died has been destroyed and is passed over.
+				if (gameOBJ[i] == null) continue;
 				bool forSpawn = (gameOBJ[i].GetComponent(typeof (EnemyAI)) as EnemyAI).ForSpawn;
 				if (gameOBJ[i].active)
 				{
@@ -106,20 +108,26 @@ public class scene_spChase : MonoBehaviour
 			waitFLG = true;
 			createFlg = false;
 			yield return new WaitForSeconds(2f);
-			currentZombie++;
-			// Falls back to the first zombie if none is idle, which moves an active one.
-			GameObject spawnedZombie = gameOBJ[0];
+			GameObject spawnedZombie = null;
 			for (int loopIndex = 0; loopIndex < gameOBJ.Length; loopIndex++)
 			{
-				if (!gameOBJ[loopIndex].active)
+				if (gameOBJ[loopIndex] != null && !gameOBJ[loopIndex].active)
 				{
 					spawnedZombie = gameOBJ[loopIndex];
 					break;
 				}
 			}
-			// Starts from the first spawn point even if it lies in front of the player, so it is
-			// used when no point is behind.
-			Vector3 bestOffset = spawnTarget[0].transform.position - _target.position;
+			// With no zombie idle, none is moved or counted, and spawning tries again.
+			if (spawnedZombie == null)
+			{
+				waitFLG = false;
+				createFlg = true;
+				yield break;
+			}
+			currentZombie++;
+			// The first spawn point is used when no point is behind the player; any point behind
+			// beats it, however far.
+			Vector3 bestOffset = Vector3.one * Mathf.Infinity;
 			GameObject bestSpawnPoint = spawnTarget[0];
 			for (int spawnIndex = 0; spawnIndex < spawnTarget.Length; spawnIndex++)
 			{

@@ -113,8 +113,7 @@ public class scene_spawn : MonoBehaviour
 			waitFLG = true;
 			createFlg = false;
 			yield return new WaitForSeconds(0.6f);
-			currentZombie++;
-			GameObject spawnedZombie = gameOBJ[0];
+			GameObject spawnedZombie = null;
 			for (int loopIndex = 0; loopIndex < gameOBJ.Length; loopIndex++)
 			{
 				if (!gameOBJ[loopIndex].active)
@@ -123,6 +122,14 @@ public class scene_spawn : MonoBehaviour
 					break;
 				}
 			}
+			// With the whole pool out, no zombie is moved or counted, and spawning tries again.
+			if (spawnedZombie == null)
+			{
+				waitFLG = false;
+				createFlg = true;
+				yield break;
+			}
+			currentZombie++;
 			Vector3 bestOffset = spawnTarget[0].transform.position - _target.position;
 			GameObject bestSpawnPoint = spawnTarget[0];
 			if (randomFlg)

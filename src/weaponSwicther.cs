@@ -14,7 +14,7 @@ public class weaponSwicther : MonoBehaviour {
 	public Transform MountTarget;
 
 	public void Start () {
-		playerTarget = GameObject.FindWithTag("Player").transform;
+		playerTarget = GameObject.FindWithTag("player").transform;
 	}	
 	public void OnGUI(){
 		// Button i spawns field "weapon" + (i+1), so this list order must match weapon1 to

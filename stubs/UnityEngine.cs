@@ -100,6 +100,8 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type)
 		{
+			// As Unity: a destroyed object's parts can't be asked for.
+			if (destroyed) throw new InvalidOperationException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
 			foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}

@@ -55,6 +55,9 @@ public class StageTests
 			Assert.True(player.transform.position.x > 1.5f);
 
 			var zombie = g.Obj("zombie1");
+			Put(zombie, player.transform.position.x, player.transform.position.z + 1.2f);
+			g.Do("press", "wait 0.1", "release", "wait 1");
+			Assert.Equal(10, zombie.GetComponent<chara_status>().health);
 			Put(zombie, player.transform.position.x, player.transform.position.z + 0.8f);
 			g.Do("press", "wait 0.1");
 			Assert.Equal(6, zombie.GetComponent<chara_status>().health);
@@ -200,13 +203,18 @@ public class StageTests
 		using (var g = new Game())
 		{
 			g.Play(2);
+			g.Get<scene_spawn>("spawner").maxNum = 5;
 			Assert.False(g.Obj("pooled1").active);
 			g.Do("wait 0.7");
 			var pooled = g.Obj("pooled1");
 			Assert.True(pooled.active);
 			Assert.True(Vector3.Distance(new Vector3(8, 0, 8), pooled.transform.position) < 0.5f);
+			// A pool smaller than maxNum: once all three are out, none is moved or counted again.
+			g.Do("wait 2.5");
+			Assert.Equal(3, g.Get<scene_spawn>("spawner").currentZombie);
 
 			g.Play(5);
+			g.Obj("zombie1").GetComponent<chara_status>().ApplyDamage(100);
 			Assert.False(g.Obj("chaser1").active);
 			g.Do("wait 2.1");
 			var chaser = g.Obj("chaser1");
@@ -214,9 +222,14 @@ public class StageTests
 			Assert.Equal(-3, chaser.transform.position.z, 0);
 			g.Do("wait 2.2");
 			Assert.True(g.Obj("chaser2").active);
+			Assert.Null(g.Obj("zombie1"));
 			Put(chaser, 0, 30);
 			g.Do("wait 0.1");
 			Assert.False(chaser.active);
+			// The nearest point, ahead, is passed over for the one behind.
+			Put(g.Player, 6, 5);
+			g.Do("wait 2.2");
+			Assert.Equal(-3, chaser.transform.position.z, 0);
 
 			g.Play(3);
 			g.Do("wait 0.1");
