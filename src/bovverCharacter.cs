@@ -111,8 +111,9 @@ public class bovverCharacter : MonoBehaviour
 		bar3MC.scaleX = 0f;
 		screen.scaleX = globalParam.screenRate;
 		screen.scaleY = globalParam.screenRate;
-		childByName.y = Screen.height;
-		infoUI.x = Screen.width;
+		// Both start just off the screen's edge, in the 640-high units of the scaled screen.
+		childByName.y = Screen.height / globalParam.screenRate;
+		infoUI.x = Screen.width / globalParam.screenRate;
 		btn1.scaleX = 0f;
 		btn1.scaleY = 0f;
 		btn1.alpha = 0f;

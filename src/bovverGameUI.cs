@@ -473,8 +473,10 @@ public virtual void  Start (){
 	}
 
 	public virtual void  animationTitle (object str){
-		// Only one title exists at a time. A new one replaces the one still showing.
+		// Only one title exists at a time. A new one replaces the one still showing, whose
+		// pending tweens are dropped so its fade-out can't remove the new one.
 		if (!RuntimeServices.EqualityOperator(titleMC,null)){
+			Tweener.removeTweens(titleMC);
 			screen.removeChild(titleMC);
 			titleMC=null;
 		}
@@ -486,13 +488,13 @@ public virtual void  Start (){
                 tf.text = (string)(RuntimeServices.Coerce(RuntimeServices.Coerce(str, typeof(string)), typeof(string)));
 		titleMC.alpha=0;
 
-		Tweener.addTween(titleMC,new Boo.Lang.Hash{{"time",0.4f},{"alpha",1},{"y",UnityEngine.Screen.height/2},{"transition","easeInSine"}}).OnComplete(removeTitle);
+		Tweener.addTween(titleMC,new Boo.Lang.Hash{{"time",0.4f},{"alpha",1},{"y",UnityEngine.Screen.height/2/globalParam.screenRate},{"transition","easeInSine"}}).OnComplete(removeTitle);
 		
 	}
 
 	public virtual void  removeTitle (){
 		// The title stays 3s before fading, and is removed and cleared when the fade ends.
-		Tweener.addTween(titleMC,new Boo.Lang.Hash{{"delay",3},{"time",0.4f},{"alpha",0},{"y",(UnityEngine.Screen.height/2+10)},{"transition","easeOutSine"}}).OnComplete(delegate{
+		Tweener.addTween(titleMC,new Boo.Lang.Hash{{"delay",3},{"time",0.4f},{"alpha",0},{"y",(UnityEngine.Screen.height/2/globalParam.screenRate+10)},{"transition","easeOutSine"}}).OnComplete(delegate{
 			screen.removeChild(titleMC);
 			titleMC=null;
 		});
@@ -565,15 +567,17 @@ public virtual void  Start (){
 	}
 
 	public virtual System.Collections.IEnumerator showAlertWPConm (UnityEngine.GameObject _itemObj){
-		// Only one pickup dialog is shown at a time. Repeated pickup calls are ignored while one
-		// is open.
-		if (!RuntimeServices.EqualityOperator(confirmRef,null))
-			yield break;
-
 		float startTime=UnityEngine.Time.time;
 		// The wait comes before the game is paused, for the same reason as in showGoal.
 		while (UnityEngine.Time.time<startTime+0.1f)
 			yield return null;
+
+		// Only one pickup dialog is shown at a time. A pickup that comes while one is open, or
+		// while another waits above, is turned down as a cancel would, so it can be taken later.
+		if (!RuntimeServices.EqualityOperator(confirmRef,null) || !RuntimeServices.EqualityOperator(confirmMC,null)){
+			_itemObj.SendMessage("setResult",false);
+			yield break;
+		}
 
 		setAlive(false);
 		int cnt=0;

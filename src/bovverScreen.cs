@@ -39,8 +39,8 @@ public class bovverScreen : MonoBehaviour
 		this.screen = new Sprite();
 		this.stage.addChild(this.screen);
 		this.letterbox = new Sprite();
-		// Drawn at 960x640 in unscaled screen units. It starts invisible and is used as the dim
-		// layer behind content pages and as the wipe in moveNext.
+		// Drawn at 960x640 in the layout units of the screen sprite, which Start scales. It starts
+		// invisible and is used as the dim layer behind content pages and as the wipe in moveNext.
 		this.letterbox.graphics.drawSolidRectangle(Color.black , 0 , 0 , 960 , 640);
 		this.screen.addChild(this.letterbox);
 		this.letterbox.alpha = 0;
@@ -312,9 +312,11 @@ public class bovverScreen : MonoBehaviour
 	}
 	public virtual  void moveNext()
 	{
-		// Raised above everything so the slide covers the whole menu.
+		// Raised above everything and made opaque so the slide covers the whole menu. It starts
+		// off the right edge, in the screen's 640-high units.
 		this.screen.setChildIndex(this.letterbox , (this.screen.numChildren - 1));
-		this.letterbox.x = Screen.width;
+		this.letterbox.alpha = 1;
+		this.letterbox.x = Screen.width / this.globalParam.screenRate;
 		// When the 0.2s slide ends, removeCon tears the title screen down.
 		Tweener.addTween(this.letterbox , new Hashtable { { "time" , 0.2f } , { "x" , 0 } , { "transition" , "easeOutQuint" } }).OnComplete(new TweenerObj.Callback(this.removeCon));
 	}

@@ -272,6 +272,15 @@ public class StageTests
 			Assert.Null(g.UI("specialMC"));
 			Assert.Equal(0, zombie.GetComponent<chara_status>().health);
 			Assert.NotNull(g.Obj("trojanEffect(Clone)"));
+
+			g.Play(1);
+			var second = (GameObject)Object.Instantiate(g.Obj("item"), new Vector3(0.4f, 0, 3), Quaternion.identity);
+			Put(g.Player, 0.2f, 2.8f);
+			g.Do("wait 0.3", "click WPconfirmMC/okMC", "wait 0.1");
+			Assert.Null(g.UI("WPconfirmMC"));
+			Assert.Equal(1, Time.timeScale);
+			g.Do("wait 2");
+			Assert.False(second.GetComponent<ItemObj>().endFLG);
 		}
 	}
 
